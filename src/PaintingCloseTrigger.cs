@@ -12,7 +12,7 @@ public class PaintingCloseTrigger : BaseTrigger
 
     private void Awake()
     {
-        base.Load();
+        Load();
     }
 
     protected override void OnClick()

@@ -16,7 +16,7 @@ public class StatueTrigger : BaseTrigger
 
     private void Awake()
     {
-        base.Load();
+        Load();
     }
 
     private void Start()
