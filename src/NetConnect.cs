@@ -32,6 +32,7 @@ public class NetConnect : MonoBehaviour
                 yield break;
             }
             timer++;
+            yield return new WaitForSeconds(1.0f);
         }
         ShowRecommend();
 

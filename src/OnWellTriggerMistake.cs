@@ -10,7 +10,7 @@ public class OnWellTriggerMistake : MonoBehaviour
         GetComponent<SimpleTrigger>().OnTriggerMistake += OnTriggerMistake;
     }
 
-    private void OnDestory()
+    private void OnDestroy()
     {
         GetComponent<SimpleTrigger>().OnTriggerMistake -= OnTriggerMistake;
     }

@@ -27,7 +27,7 @@ public class OnX_bigTriggerOpen : BaseTrigger
     {
         BlackMask.Instance.StopInteractable(1f);
         // Slides 1000 units along its own down axis while input is blocked.
-        transform.DOLocalMove(transform.up * -1000, 1.7f).SetEase(Ease.InQuad);
+        transform.DOLocalMove(transform.localPosition + transform.up * -1000, 1.7f).SetEase(Ease.InQuad);
         base.BaseOpen();
         base.Save();
     }

@@ -25,7 +25,7 @@ public class StatueTrigger : BaseTrigger
         leftEyesButton.OnTriggerOpen += OnGetEyes;
     }
 
-    private void OnDestory()
+    private void OnDestroy()
     {
         rightEyesButton.OnTriggerOpen -= OnGetEyes;
         leftEyesButton.OnTriggerOpen -= OnGetEyes;

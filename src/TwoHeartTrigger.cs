@@ -19,7 +19,7 @@ public class TwoHeartTrigger : BaseTrigger
         st2.OnTriggerOpen += OnTrigger;
     }
 
-    private void Destory()
+    private void OnDestroy()
     {
         st1.OnTriggerOpen -= OnTrigger;
         st2.OnTriggerOpen -= OnTrigger;

@@ -312,6 +312,8 @@ namespace UnityEngine
 
         static void Mark(GameObject go)
         {
+            if (!go.destroyed)
+                foreach (MonoBehaviour b in go.components.OfType<MonoBehaviour>().Where(b => b.awoken).ToArray()) b.Message("OnDestroy");
             go.destroyed = true;
             behaviours.RemoveAll(b => ReferenceEquals(b.gameObject, go));
             foreach (Transform child in go.transform.children) Mark(child.gameObject);

@@ -171,6 +171,12 @@ public class SceneTests : RoomTest
                 });
                 Engine.Run(1.1f);
                 bool replied = host == "127.0.0.1";
+                if (!replied)
+                {
+                    // Unanswered pings get three more seconds before the not-connected view.
+                    Assert.Null(net.transform.parent);
+                    Engine.Run(3);
+                }
                 Assert.Same(replied ? start : end, net.transform.parent);
                 Assert.Equal(!replied, net.gameObject.activeSelf);
             }
