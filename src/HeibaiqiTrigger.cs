@@ -83,7 +83,7 @@ public class HeibaiqiTrigger : BaseTrigger
         {
             // Two-digit key of row then column, for example "03" for row 0, column 3; str is
             // declared inside the loop so each lambda keeps its own value.
-            string str = "0" + string.Empty + i;
+            string str = "0" + i;
             ItemRow0[i].gameObject.GetComponent<Button>().onClick.AddListener(
                     () =>
                     {
@@ -93,7 +93,7 @@ public class HeibaiqiTrigger : BaseTrigger
         }
         for (int i = 0; i < 5; i++)
         {
-            string str = "1" + string.Empty + i;
+            string str = "1" + i;
             ItemRow1[i].gameObject.GetComponent<Button>().onClick.AddListener(
                     () =>
                     {
@@ -103,7 +103,7 @@ public class HeibaiqiTrigger : BaseTrigger
         }
         for (int i = 0; i < 5; i++)
         {
-            string str = "2" + string.Empty + i;
+            string str = "2" + i;
             ItemRow2[i].gameObject.GetComponent<Button>().onClick.AddListener(
                     () =>
                     {
@@ -113,7 +113,7 @@ public class HeibaiqiTrigger : BaseTrigger
         }
         for (int i = 0; i < 5; i++)
         {
-            string str = "3" + string.Empty + i;
+            string str = "3" + i;
             ItemRow3[i].gameObject.GetComponent<Button>().onClick.AddListener(
                     () =>
                     {
@@ -123,7 +123,7 @@ public class HeibaiqiTrigger : BaseTrigger
         }
         for (int i = 0; i < 5; i++)
         {
-            string str = "4" + string.Empty + i;
+            string str = "4" + i;
 
             ItemRow4[i].gameObject.GetComponent<Button>().onClick.AddListener(
                     () =>
