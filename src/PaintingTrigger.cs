@@ -48,16 +48,16 @@ public class PaintingTrigger : BaseTrigger
 
     private bool Check()
     {
-        int isWrong = 0;
+        int wrongCount = 0;
         // The loop stops early once two mismatches are found; itemArray must be at least as long
         // as boolArray.
         for (int i = 0; i < boolArray.Length; i++)
         {
             if (itemArray[i].heads != boolArray[i])
             {
-                isWrong++;
+                wrongCount++;
             }
-            if (isWrong > 1)
+            if (wrongCount > 1)
             {
                 return false;
             }
